@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -218,6 +217,7 @@ namespace TimeGuy
             screenCenter = new Vector2(1280.0f / 2.0f, 720.0f / 2.0f);
             // The cursor starts at the centre of the screen until the mouse is first read.
             cursorPosition = screenCenter;
+            Window.ClientSizeChanged += Window_ClientSizeChanged;
 
             base.Initialize();
         }

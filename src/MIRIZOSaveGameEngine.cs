@@ -1,9 +1,7 @@
 using System;
+using System.IO;
 using Microsoft.Xna.Framework.Storage;
 using System.Xml.Serialization;
-using AppKit;
-using CoreGraphics;
-using Foundation;
 
 namespace TimeGuy
 {
@@ -108,14 +106,32 @@ namespace TimeGuy
 
         private void load()
         {
-            // Every load starts fresh progress and still sets the loaded flag, so callers waiting
-            // on SaveGamesLoaded proceed.
+            // Every load starts fresh progress, fills it from the save file when there is one
+            // (fields the file lacks keep their defaults), and still sets the loaded flag, so
+            // callers waiting on SaveGamesLoaded proceed.
             Game1.CurrentData = new SaveGameData();
+            using (StorageContainer container = storageDevice.EndOpenContainer(storageDevice.BeginOpenContainer(GAME_NAME, null, null)))
+            {
+                if (container.FileExists(SAVE_FILE_NAME))
+                {
+                    using (Stream stream = container.OpenFile(SAVE_FILE_NAME, FileMode.Open))
+                    {
+                        Game1.CurrentData = (SaveGameData)new XmlSerializer(typeof(SaveGameData)).Deserialize(stream);
+                    }
+                }
+            }
+            MIRIZOAudioEngine.GetInstance().SetMusicVolume(Game1.CurrentData.MusicVolume / 10f);
+            MIRIZOAudioEngine.GetInstance().SetSFXVolume(Game1.CurrentData.SFXVolume / 10f);
             saveGamesLoaded = true;
         }
 
         private void save()
         {
+            using (StorageContainer container = storageDevice.EndOpenContainer(storageDevice.BeginOpenContainer(GAME_NAME, null, null)))
+            using (Stream stream = container.CreateFile(SAVE_FILE_NAME))
+            {
+                new XmlSerializer(typeof(SaveGameData)).Serialize(stream, Game1.CurrentData);
+            }
         }
 
         #endregion

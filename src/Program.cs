@@ -1,0 +1,13 @@
+namespace TimeGuy
+{
+    public static class Program
+    {
+        static void Main()
+        {
+            using (Game1 game = new Game1())
+            {
+                game.Run();
+            }
+        }
+    }
+}
