@@ -48,12 +48,25 @@ namespace TimeGuy
 
         public virtual void DrawBackArm(SpriteBatch spriteBatch, Vector2 center, float rotation, SpriteEffects spriteEffects, Color colour)
         {
-            spriteBatch.Draw(game.Empty, center, null, colour, rotation, new Vector2(0.5f, 1), new Vector2(12, ARM_LENGTH), SpriteEffects.None, 0);
+            drawArm(spriteBatch, center, rotation, colour);
         }
 
         public virtual void DrawFrontArm(SpriteBatch spriteBatch, Vector2 center, float rotation, SpriteEffects spriteEffects, Color colour)
         {
-            DrawBackArm(spriteBatch, center, rotation, spriteEffects, colour);
+            drawArm(spriteBatch, center, rotation, colour);
+            drawWeapon(spriteBatch, center, rotation);
+        }
+
+        protected void drawArm(SpriteBatch spriteBatch, Vector2 center, float rotation, Color colour)
+        {
+            spriteBatch.Draw(game.Empty, center, null, colour, rotation, new Vector2(0.5f, 1), new Vector2(12, ARM_LENGTH), SpriteEffects.None, 0);
+        }
+
+        /// <summary>
+        /// The weapon reaches from the hand to the muzzle.
+        /// </summary>
+        protected void drawWeapon(SpriteBatch spriteBatch, Vector2 center, float rotation)
+        {
             Vector2 hand = center + Vector2.Transform(new Vector2(0, -ARM_LENGTH), Matrix.CreateRotationZ(rotation));
             spriteBatch.Draw(game.Empty, hand, null, WEAPON_COLOUR, rotation, new Vector2(0.5f, 1), new Vector2(14, -MUZZLE_POSITION.Y), SpriteEffects.None, 0);
         }

@@ -27,7 +27,8 @@ namespace TimeGuy
 
         public override void DrawBackArm(SpriteBatch spriteBatch, Vector2 center, float rotation, SpriteEffects spriteEffects, Color colour)
         {
-            base.DrawFrontArm(spriteBatch, center, rotation, spriteEffects, colour);
+            drawArm(spriteBatch, center, rotation, colour);
+            drawWeapon(spriteBatch, center, rotation);
         }
     }
 }
