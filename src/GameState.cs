@@ -19,6 +19,11 @@ namespace TimeGuy
 
         private MiniGameState currentMiniState;
 
+        /// <summary>
+        /// The chosen item of a text menu (see moveSelection and drawMenu); 0 on entering.
+        /// </summary>
+        protected int menuItem = 0;
+
         public GameState(Game1 game)
         {
             this.game = game;
@@ -40,6 +45,7 @@ namespace TimeGuy
         public virtual void Reset()
         {
             currentMiniState = null;
+            menuItem = 0;
             if (menuMusic != null)
             {
                 MIRIZOAudioEngine.GetInstance().PlayMusic(menuMusic);
@@ -161,33 +167,32 @@ namespace TimeGuy
         }
 
         /// <summary>
-        /// Up and down move through count items, held at the ends.
+        /// Up and down move menuItem through count items, held at the ends.
         /// </summary>
-        protected static int moveSelection(int selected, int count)
+        protected void moveSelection(int count)
         {
-            int result = selected;
-            if (MenuUp) result--;
-            if (MenuDown) result++;
-            result = MathHelper.Clamp(result, 0, count - 1);
-            if (result != selected)
+            int selected = menuItem;
+            if (MenuUp) menuItem--;
+            if (MenuDown) menuItem++;
+            menuItem = MathHelper.Clamp(menuItem, 0, count - 1);
+            if (menuItem != selected)
             {
                 MIRIZOAudioEngine.GetInstance().PlaySound("menuMove");
             }
-            return result;
         }
 
         /// <summary>
-        /// A text menu for the screens that have no art: a title and the items, the chosen one
+        /// A text menu for the screens that have no art: a title and the items, menuItem
         /// highlighted.
         /// </summary>
-        protected void drawMenu(SpriteBatch spriteBatch, string title, string[] items, int selected)
+        protected void drawMenu(SpriteBatch spriteBatch, string title, string[] items)
         {
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, SamplerState.PointClamp, DepthStencilState.Default, RasterizerState.CullNone, null, ResolutionHelper.getTransformationMatrix());
             spriteBatch.Draw(game.Empty, new Rectangle(0, 0, 1280, 720), new Color(16, 16, 32));
             game.DrawStringCentered(title, new Vector2(640, 120), Color.White);
             for (int i = 0; i < items.Length; i++)
             {
-                game.DrawStringCentered(items[i], new Vector2(640, 240 + i * 44), i == selected ? Color.Yellow : Color.Gray);
+                game.DrawStringCentered(items[i], new Vector2(640, 240 + i * 44), i == menuItem ? Color.Yellow : Color.Gray);
             }
             spriteBatch.End();
         }

@@ -13,7 +13,6 @@ namespace TimeGuy
 
         private static GameState_Arcade instance;
 
-        private int itemSelected = 0;
 
         private GameState_Arcade(Game1 game)
             : base(game)
@@ -51,8 +50,8 @@ namespace TimeGuy
 
         protected override void mainUpdate(GameTime gameTime)
         {
-            itemSelected = moveSelection(itemSelected, 2);
-            if (MenuOK && itemSelected == 0)
+            moveSelection(2);
+            if (MenuOK && menuItem == 0)
             {
                 MIRIZOAudioEngine.GetInstance().PlaySound("menuOK");
                 SetMiniState(MiniGameState_DifficultySelect.GetInstance());
@@ -65,12 +64,12 @@ namespace TimeGuy
 
         protected override void mainDraw(SpriteBatch spriteBatch)
         {
-            drawMenu(spriteBatch, "ARCADE", new string[] { "START", "BACK" }, itemSelected);
+            drawMenu(spriteBatch, "ARCADE", new string[] { "START", "BACK" });
 
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, SamplerState.PointClamp, DepthStencilState.Default, RasterizerState.CullNone, null, ResolutionHelper.getTransformationMatrix());
             for (int i = 0; i <= 3; i++)
             {
-                string line = ((DifficultyLevel)i).ToString().ToUpper() + "  " + Game1.CurrentData.ArcadeModeScores[i] + (Game1.CurrentData.ArcadeCleared[i] ? "  CLEARED" : "");
+                string line = MiniGameState_DifficultySelect.NAMES[i] + "  " + Game1.CurrentData.ArcadeModeScores[i] + (Game1.CurrentData.ArcadeCleared[i] ? "  CLEARED" : "");
                 game.DrawStringCentered(line, new Vector2(640, 440 + i * 44), Color.White);
             }
             spriteBatch.End();

@@ -39,10 +39,8 @@ namespace TimeGuy
             {
                 "SCORE  " + Game1.Player.ArcadeMoneyTracker,
                 "TIME  " + game.convertMillisecondsToTime(Game1.Player.ArcadeTimer),
-                "",
-                "PRESS OK",
             };
-            drawMenu(spriteBatch, "ARCADE CLEAR", lines, -1);
+            drawMenu(spriteBatch, "ARCADE CLEAR", lines);
         }
     }
 }

@@ -12,7 +12,6 @@ namespace TimeGuy
 
         private static GameState_Challenge instance;
 
-        private int itemSelected = 0;
         private int arena = 1;
         private int[] bosses = { 0, 1, 2 };
 
@@ -33,27 +32,27 @@ namespace TimeGuy
 
         protected override void mainUpdate(GameTime gameTime)
         {
-            itemSelected = moveSelection(itemSelected, 6);
+            moveSelection(6);
 
             int change = MenuLeft ? -1 : MenuRight ? 1 : 0;
-            if (change != 0 && itemSelected == 0)
+            if (change != 0 && menuItem == 0)
             {
                 arena = MathHelper.Clamp(arena + change, 1, ARENAS.Length);
                 MIRIZOAudioEngine.GetInstance().PlaySound("menuMove2");
             }
-            else if (change != 0 && itemSelected <= 3)
+            else if (change != 0 && menuItem <= 3)
             {
                 int count = Level_Challenge.BOSS_NAMES.Length;
-                bosses[itemSelected - 1] = (bosses[itemSelected - 1] + change + count) % count;
+                bosses[menuItem - 1] = (bosses[menuItem - 1] + change + count) % count;
                 MIRIZOAudioEngine.GetInstance().PlaySound("menuMove2");
             }
 
-            if (MenuOK && itemSelected == 4)
+            if (MenuOK && menuItem == 4)
             {
                 MIRIZOAudioEngine.GetInstance().PlaySound("menuOK");
                 game.PlayChallenge(bosses[0], bosses[1], bosses[2], arena);
             }
-            else if (MenuOK && itemSelected == 5 || MenuBack)
+            else if (MenuOK && menuItem == 5 || MenuBack)
             {
                 game.ChangeGameState(GameState_MainMenu.GetInstance());
             }
@@ -70,7 +69,7 @@ namespace TimeGuy
                 "START",
                 "BACK",
             };
-            drawMenu(spriteBatch, "CHALLENGE", items, itemSelected);
+            drawMenu(spriteBatch, "CHALLENGE", items);
         }
     }
 }

@@ -11,7 +11,6 @@ namespace TimeGuy
     {
         private static GameState_GameOver instance;
 
-        private int itemSelected = 0;
 
         private GameState_GameOver(Game1 game)
             : base(game)
@@ -34,7 +33,6 @@ namespace TimeGuy
 
         public override void Reset()
         {
-            itemSelected = 0;
             if (Game1.GameType == GameType.Arcade)
             {
                 Game1.Player.SaveArcadeModeScore(true);
@@ -45,14 +43,14 @@ namespace TimeGuy
 
         protected override void mainUpdate(GameTime gameTime)
         {
-            itemSelected = moveSelection(itemSelected, items.Length);
+            moveSelection(items.Length);
             if (!MenuOK)
             {
                 return;
             }
 
             MIRIZOAudioEngine.GetInstance().PlaySound("menuOK");
-            if (items[itemSelected] == "RETRY")
+            if (items[menuItem] == "RETRY")
             {
                 game.ChangeGameState(GameState_Playing.GetInstance());
                 return;
@@ -76,7 +74,7 @@ namespace TimeGuy
 
         protected override void mainDraw(SpriteBatch spriteBatch)
         {
-            drawMenu(spriteBatch, "GAME OVER", items, itemSelected);
+            drawMenu(spriteBatch, "GAME OVER", items);
         }
     }
 }

@@ -14,7 +14,6 @@ namespace TimeGuy
 
         private static GameState_KeyConfig instance;
 
-        private int itemSelected = 0;
         private bool waitingForKey = false;
 
         private GameState_KeyConfig(Game1 game)
@@ -34,7 +33,6 @@ namespace TimeGuy
 
         public override void Reset()
         {
-            itemSelected = 0;
             waitingForKey = false;
             base.Reset();
         }
@@ -83,7 +81,7 @@ namespace TimeGuy
                     {
                         if (key != Keys.Escape)
                         {
-                            setKey(itemSelected, key);
+                            setKey(menuItem, key);
                         }
                         waitingForKey = false;
                         MIRIZOAudioEngine.GetInstance().PlaySound("menuOK");
@@ -93,8 +91,8 @@ namespace TimeGuy
                 return;
             }
 
-            itemSelected = moveSelection(itemSelected, NAMES.Length + 1);
-            if (MenuOK && itemSelected < NAMES.Length)
+            moveSelection(NAMES.Length + 1);
+            if (MenuOK && menuItem < NAMES.Length)
             {
                 waitingForKey = true;
                 MIRIZOAudioEngine.GetInstance().PlaySound("menuMove2");
@@ -110,10 +108,10 @@ namespace TimeGuy
             string[] items = new string[NAMES.Length + 1];
             for (int i = 0; i < NAMES.Length; i++)
             {
-                items[i] = NAMES[i] + "  " + (waitingForKey && i == itemSelected ? "PRESS A KEY" : getKey(i).ToString());
+                items[i] = NAMES[i] + "  " + (waitingForKey && i == menuItem ? "PRESS A KEY" : getKey(i).ToString());
             }
             items[NAMES.Length] = "BACK";
-            drawMenu(spriteBatch, "KEY CONFIG", items, itemSelected);
+            drawMenu(spriteBatch, "KEY CONFIG", items);
         }
     }
 }

@@ -13,7 +13,6 @@ namespace TimeGuy
 
         private static GameState_LevelSelect instance;
 
-        private int itemSelected = 0;
 
         private GameState_LevelSelect(Game1 game)
             : base(game)
@@ -30,20 +29,14 @@ namespace TimeGuy
             return instance;
         }
 
-        public override void Reset()
-        {
-            Game1.GameType = GameType.Story;
-            base.Reset();
-        }
-
         protected override void mainUpdate(GameTime gameTime)
         {
-            itemSelected = moveSelection(itemSelected, MISSIONS + 1);
-            if (MenuOK && itemSelected < MISSIONS)
+            moveSelection(MISSIONS + 1);
+            if (MenuOK && menuItem < MISSIONS)
             {
                 MIRIZOAudioEngine.GetInstance().PlaySound("menuOK");
                 SetMiniState(MiniGameState_DifficultySelect.GetInstance());
-                MiniGameState_DifficultySelect.GetInstance().Mission = itemSelected;
+                MiniGameState_DifficultySelect.GetInstance().Mission = menuItem;
             }
             else if (MenuOK || MenuBack)
             {
@@ -57,10 +50,10 @@ namespace TimeGuy
             for (int i = 0; i < MISSIONS; i++)
             {
                 int cleared = Game1.CurrentData.LevelsCleared[i];
-                items[i] = "MISSION " + (i + 1) + "  " + (cleared < 0 ? "-" : "CLEARED (" + ((DifficultyLevel)cleared).ToString().ToUpper() + ")");
+                items[i] = "MISSION " + (i + 1) + "  " + (cleared < 0 ? "-" : "CLEARED (" + MiniGameState_DifficultySelect.NAMES[cleared] + ")");
             }
             items[MISSIONS] = "BACK";
-            drawMenu(spriteBatch, "STORY", items, itemSelected);
+            drawMenu(spriteBatch, "STORY", items);
         }
     }
 }

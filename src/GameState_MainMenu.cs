@@ -9,7 +9,6 @@ namespace TimeGuy
 
         private static GameState_MainMenu instance;
 
-        private int itemSelected = 0;
 
         private GameState_MainMenu(Game1 game)
             : base(game)
@@ -28,14 +27,14 @@ namespace TimeGuy
 
         protected override void mainUpdate(GameTime gameTime)
         {
-            itemSelected = moveSelection(itemSelected, ITEMS.Length);
+            moveSelection(ITEMS.Length);
             if (!MenuOK)
             {
                 return;
             }
 
             MIRIZOAudioEngine.GetInstance().PlaySound("menuOK");
-            switch (itemSelected)
+            switch (menuItem)
             {
                 case 0:
                     game.ChangeGameState(GameState_LevelSelect.GetInstance());
@@ -61,7 +60,7 @@ namespace TimeGuy
 
         protected override void mainDraw(SpriteBatch spriteBatch)
         {
-            drawMenu(spriteBatch, "MAIN MENU", ITEMS, itemSelected);
+            drawMenu(spriteBatch, "MAIN MENU", ITEMS);
         }
     }
 }

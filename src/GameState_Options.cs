@@ -13,7 +13,6 @@ namespace TimeGuy
 
         private static GameState_Options instance;
 
-        private int itemSelected = 0;
 
         private GameState_Options(Game1 game)
             : base(game)
@@ -37,17 +36,17 @@ namespace TimeGuy
 
         protected override void mainUpdate(GameTime gameTime)
         {
-            itemSelected = moveSelection(itemSelected, ITEM_COUNT);
+            moveSelection(ITEM_COUNT);
 
             int change = 0;
             if (MenuLeft) change = -1;
             if (MenuRight) change = 1;
-            if (MenuOK && itemSelected >= 3 && itemSelected <= 5) change = 1;
+            if (MenuOK && menuItem >= 3 && menuItem <= 5) change = 1;
 
             SaveGameData data = Game1.CurrentData;
             if (change != 0)
             {
-                switch (itemSelected)
+                switch (menuItem)
                 {
                     case 0:
                         data.MusicVolume = MathHelper.Clamp(data.MusicVolume + change, 1, 10);
@@ -70,17 +69,17 @@ namespace TimeGuy
                         data.OldSchoolControls = !data.OldSchoolControls;
                         break;
                 }
-                if (itemSelected <= 5)
+                if (menuItem <= 5)
                 {
                     MIRIZOAudioEngine.GetInstance().PlaySound("menuMove2");
                 }
             }
 
-            if (MenuOK && itemSelected == 6)
+            if (MenuOK && menuItem == 6)
             {
                 leave(GameState_PCOptions.GetInstance());
             }
-            else if (MenuOK && itemSelected == 7 || MenuBack)
+            else if (MenuOK && menuItem == 7 || MenuBack)
             {
                 leave(GameState_MainMenu.GetInstance());
             }
@@ -107,7 +106,7 @@ namespace TimeGuy
                 "PC OPTIONS",
                 "BACK",
             };
-            drawMenu(spriteBatch, "OPTIONS", items, itemSelected);
+            drawMenu(spriteBatch, "OPTIONS", items);
         }
     }
 }

@@ -20,7 +20,6 @@ namespace TimeGuy
 
         private static GameState_Shop instance;
 
-        private int itemSelected = 0;
 
         private GameState_Shop(Game1 game)
             : base(game)
@@ -39,10 +38,10 @@ namespace TimeGuy
 
         protected override void mainUpdate(GameTime gameTime)
         {
-            itemSelected = moveSelection(itemSelected, ITEM_COUNT);
-            if (MenuOK && itemSelected < ITEM_COUNT - 1)
+            moveSelection(ITEM_COUNT);
+            if (MenuOK && menuItem < ITEM_COUNT - 1)
             {
-                buy(itemSelected);
+                buy(menuItem);
             }
             else if (MenuOK || MenuBack)
             {
@@ -118,7 +117,7 @@ namespace TimeGuy
             items[WEAPON_ITEMS + 1] = "ENERGY BAR (" + data.EnergyBars + "/6)  $" + ENERGY_BAR_PRICE;
             items[WEAPON_ITEMS + 2] = "TURBO CHARGER  " + (data.HasTurboCharger ? "OWNED" : "$" + TURBO_CHARGER_PRICE);
             items[ITEM_COUNT - 1] = "BACK";
-            drawMenu(spriteBatch, "SHOP  $" + data.Money, items, itemSelected);
+            drawMenu(spriteBatch, "SHOP  $" + data.Money, items);
         }
     }
 }

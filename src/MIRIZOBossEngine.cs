@@ -12,12 +12,12 @@ namespace TimeGuy
     {
         private static MIRIZOBossEngine instance;
 
-        private SpriteFont bossFont;
+        private SpriteFont nameFont;
         private List<float> shownHealth = new List<float>();
 
         private MIRIZOBossEngine()
         {
-            bossFont = Game1.GetInstance().Content.Load<SpriteFont>("Sprites/HUD/dialogueFont");
+            nameFont = Game1.GetInstance().Content.Load<SpriteFont>("Sprites/HUD/dialogueFont");
         }
 
         public static MIRIZOBossEngine GetInstance()
@@ -66,7 +66,7 @@ namespace TimeGuy
                 Vector2 position = new Vector2(200 + i * 320, 640);
                 spriteBatch.Draw(Game1.GetInstance().Empty, new Rectangle((int)position.X, (int)position.Y, 280, 16), new Color(0, 0, 0, 160));
                 spriteBatch.Draw(Game1.GetInstance().Empty, new Rectangle((int)position.X, (int)position.Y, (int)(280 * shownHealth[i]), 16), Color.Red);
-                spriteBatch.DrawString(bossFont, Level_Challenge.BOSS_NAMES[challenge.BossTypes[i]], position - new Vector2(0, 32), Color.White);
+                spriteBatch.DrawString(nameFont, Level_Challenge.BOSS_NAMES[challenge.BossTypes[i]], position - new Vector2(0, 32), Color.White);
             }
         }
     }

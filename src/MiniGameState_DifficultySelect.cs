@@ -9,6 +9,8 @@ namespace TimeGuy
     /// </summary>
     public class MiniGameState_DifficultySelect : MiniGameState
     {
+        public static readonly string[] NAMES = { "EASY", "NORMAL", "HARD", "VERY HARD" };
+
         private static MiniGameState_DifficultySelect instance;
 
         public int Mission = 0;
@@ -74,7 +76,7 @@ namespace TimeGuy
             game.DrawStringCentered("DIFFICULTY", new Vector2(640, 200), Color.White);
             for (int i = 0; i <= 3; i++)
             {
-                game.DrawStringCentered(((DifficultyLevel)i).ToString().ToUpper(), new Vector2(640, 300 + i * 48), i == itemSelected ? Color.Yellow : Color.Gray);
+                game.DrawStringCentered(NAMES[i], new Vector2(640, 300 + i * 48), i == itemSelected ? Color.Yellow : Color.Gray);
             }
         }
     }

@@ -22,6 +22,7 @@ namespace TimeGuy.Tests
         private readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         private readonly Thread thread;
         public Game1 Game;
+        public GameState StartState;
 
         public GameFixture()
         {
@@ -38,6 +39,7 @@ namespace TimeGuy.Tests
             {
                 Game = new Game1();
                 Game.RunOneFrame();
+                StartState = Game.CurrentState;
                 Mouse.SetPosition(0, 0);
             });
         }
