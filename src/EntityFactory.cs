@@ -11,11 +11,6 @@ namespace TimeGuy
     /// </summary>
     public class EntityFactory
     {
-        /// <summary>
-        /// Entities further than this outside the camera view wait, unless they always update.
-        /// </summary>
-        private const int UPDATE_MARGIN = 512;
-
         private static EntityFactory instance;
         private static List<Entity> entities = new List<Entity>();
         private static List<Entity> added = new List<Entity>();
@@ -82,14 +77,11 @@ namespace TimeGuy
 
         public void customUpdate(int elapsedTimeMilliseconds)
         {
-            Rectangle near = Game1.Camera.ViewArea;
-            near.Inflate(UPDATE_MARGIN, UPDATE_MARGIN);
-
             updating = true;
             for (int i = 0; i < entities.Count; i++)
             {
                 Entity e = entities[i];
-                if (e.Alive && (e.AlwaysUpdate || near.Intersects(new Rectangle((int)e.MinX, (int)e.MinY, e.Width, e.Height))))
+                if (e.Alive)
                 {
                     e.customUpdate(elapsedTimeMilliseconds);
                 }

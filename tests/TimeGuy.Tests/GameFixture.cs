@@ -132,6 +132,47 @@ namespace TimeGuy.Tests
         }
 
         /// <summary>
+        /// Updates with the keys held down.
+        /// </summary>
+        protected void Hold(int frames, params Keys[] keys)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                Game1.kbs = new KeyboardState(keys);
+                Update();
+                Game1.pkbs = Game1.kbs;
+            }
+            Game1.kbs = new KeyboardState();
+        }
+
+        /// <summary>
+        /// Plays story mission 1 on Normal, as LevelSelect and DifficultySelect do, and closes the
+        /// intro it opens.
+        /// </summary>
+        protected void StartMission()
+        {
+            Game1.DifficultyLevel = DifficultyLevel.Normal;
+            Game1.GameType = GameType.Story;
+            Level.Play(0);
+            Settle();
+            Update();
+            Assert.IsType<MiniGameState_LevelIntro>(game.CurrentState.CurrentMiniState);
+            game.CurrentState.SetMiniState(null);
+        }
+
+        /// <summary>
+        /// Updates until the condition holds, at most the given number of frames.
+        /// </summary>
+        protected bool UpdateUntil(Func<bool> condition, int frames)
+        {
+            for (int i = 0; i < frames && !condition(); i++)
+            {
+                Update();
+            }
+            return condition();
+        }
+
+        /// <summary>
         /// Goes to the state through Game1's own change and fade.
         /// </summary>
         protected void GoTo(GameState state)
