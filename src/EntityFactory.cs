@@ -6,15 +6,12 @@ using Microsoft.Xna.Framework.Graphics;
 namespace TimeGuy
 {
     /// <summary>
-    /// Holds the level's live entities, and updates and draws them. An entity added while the
-    /// entities update joins them after that update.
+    /// Holds the level's live entities, and updates and draws them.
     /// </summary>
     public class EntityFactory
     {
         private static EntityFactory instance;
         private static List<Entity> entities = new List<Entity>();
-        private static List<Entity> added = new List<Entity>();
-        private static bool updating = false;
 
         private EntityFactory()
         {
@@ -34,9 +31,12 @@ namespace TimeGuy
             return instance;
         }
 
+        /// <summary>
+        /// The live entities as they are now; entities added while it is walked are not in it.
+        /// </summary>
         public static IEnumerable<Entity> ActiveEntities
         {
-            get { return entities.Where(e => e.Alive); }
+            get { return entities.Where(e => e.Alive).ToArray(); }
         }
 
         /// <summary>
@@ -45,14 +45,7 @@ namespace TimeGuy
         public T Add<T>(T entity) where T : Entity
         {
             entity.Reset();
-            if (updating)
-            {
-                added.Add(entity);
-            }
-            else
-            {
-                entities.Add(entity);
-            }
+            entities.Add(entity);
             return entity;
         }
 
@@ -72,25 +65,21 @@ namespace TimeGuy
         public void Clear()
         {
             entities.Clear();
-            added.Clear();
         }
 
+        /// <summary>
+        /// An entity added during the update is updated in the same frame.
+        /// </summary>
         public void customUpdate(int elapsedTimeMilliseconds)
         {
-            updating = true;
             for (int i = 0; i < entities.Count; i++)
             {
-                Entity e = entities[i];
-                if (e.Alive)
+                if (entities[i].Alive)
                 {
-                    e.customUpdate(elapsedTimeMilliseconds);
+                    entities[i].customUpdate(elapsedTimeMilliseconds);
                 }
             }
-            updating = false;
-
             entities.RemoveAll(e => !e.Alive);
-            entities.AddRange(added);
-            added.Clear();
         }
 
         /// <summary>

@@ -26,7 +26,8 @@ namespace TimeGuy.Tests
                 StartMission();
                 Assert.Equal(0, game.CurrentLevel.LevelNumber);
                 Assert.Equal(3, EntityFactory.ActiveEntities.Count(e => e is Enemy));
-                Hold(120);
+                EntityFactory.getInstance().Clear();
+                Hold(60);
                 Assert.True(Game1.Player.onGround);
                 Assert.InRange(Game1.Player.MaxY, FLOOR_TOP - 2, FLOOR_TOP);
 
@@ -90,12 +91,17 @@ namespace TimeGuy.Tests
                 Assert.True(UpdateUntil(() => hopper.Velocity.Y < 0, 120));
                 Assert.True(hopper.Velocity.X < 0);
 
-                spawn(new E_KittyBarrel(), floor + new Vector2(6 * 64, 0));
+                // From the high platform toward the player, landing short of it: the explosion is
+                // on screen but not spent on the player.
+                EntityFactory.getInstance().Clear();
+                Game1.Player.Teleport(new Vector2(18 * 64, FLOOR_TOP - 127));
+                Hold(30);
+                spawn(new E_KittyBarrel(), new Vector2(38 * 64 + 32, 7 * 64 - 41));
                 Assert.True(UpdateUntil(() => EntityFactory.ActiveEntities.Any(e => e is E_Barrel), 120));
                 Assert.True(UpdateUntil(() => EntityFactory.ActiveEntities.Any(e => e is EB_Explosion), 120));
 
                 EntityFactory.getInstance().Clear();
-                spawn(new E_KittyHairball(), floor + new Vector2(12 * 64, 0));
+                spawn(new E_KittyHairball(), new Vector2(Game1.Player.Center.X + 400, floor.Y));
                 Assert.True(UpdateUntil(() => EntityFactory.ActiveEntities.Any(e => e is EB_Hairball), 120));
                 EB_Hairball hairball = EntityFactory.ActiveEntities.OfType<EB_Hairball>().First();
                 float rising = hairball.Velocity.Y;
