@@ -170,17 +170,9 @@ namespace TimeGuy
             Alive = false;
             foreach (Entity e in EntityFactory.ActiveEntities)
             {
-                if (Vector2.Distance(e.Center, Center) > ExplosionRadius + e.Radius / 2)
+                if (Vector2.Distance(e.Center, Center) <= ExplosionRadius + e.Radius / 2)
                 {
-                    continue;
-                }
-                if (e is Enemy)
-                {
-                    ((Enemy)e).TakeDamage(Damage, true);
-                }
-                else if (e is WorldEntity)
-                {
-                    ((WorldEntity)e).TakeDamage(Damage);
+                    Weapon.hit(e, Damage, false);
                 }
             }
             MIRIZOAudioEngine.GetInstance().PlaySound("enemy_explosion");

@@ -88,25 +88,32 @@ namespace TimeGuy
             Rectangle area = new Rectangle((int)point.X - halfSize, (int)point.Y - halfSize, halfSize * 2, halfSize * 2);
             foreach (Entity e in EntityFactory.ActiveEntities)
             {
-                if (!area.Intersects(new Rectangle((int)e.MinX, (int)e.MinY, e.Width, e.Height)))
+                if (area.Intersects(new Rectangle((int)e.MinX, (int)e.MinY, e.Width, e.Height)))
                 {
-                    continue;
+                    hit(e, damage, continuous);
                 }
-                if (e is Enemy)
+            }
+        }
+
+        /// <summary>
+        /// Damages an enemy or a destructible block; anything else is unharmed.
+        /// </summary>
+        internal static void hit(Entity e, int damage, bool continuous)
+        {
+            if (e is Enemy)
+            {
+                if (continuous)
                 {
-                    if (continuous)
-                    {
-                        ((Enemy)e).TakeDamage_RemainVulnerable(damage, false);
-                    }
-                    else
-                    {
-                        ((Enemy)e).TakeDamage(damage, true);
-                    }
+                    ((Enemy)e).TakeDamage_RemainVulnerable(damage, false);
                 }
-                else if (e is WorldEntity)
+                else
                 {
-                    ((WorldEntity)e).TakeDamage(damage);
+                    ((Enemy)e).TakeDamage(damage, true);
                 }
+            }
+            else if (e is WorldEntity)
+            {
+                ((WorldEntity)e).TakeDamage(damage);
             }
         }
     }

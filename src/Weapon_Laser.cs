@@ -1,3 +1,4 @@
+using System.Linq;
 using Microsoft.Xna.Framework;
 
 namespace TimeGuy
@@ -18,18 +19,10 @@ namespace TimeGuy
 
         public override void Fire(Vector2 muzzle, Vector2 direction, Player owner)
         {
-            foreach (Entity hit in ray.FindAllCollisions(muzzle, direction))
+            // The ray lists an entity once for each edge it crosses; each is hit once.
+            foreach (Entity e in ray.FindAllCollisions(muzzle, direction).Distinct())
             {
-                // The ray lists an entity once for each edge it crosses; TakeDamage counts once a
-                // frame.
-                if (hit is Enemy)
-                {
-                    ((Enemy)hit).TakeDamage(DAMAGE, true);
-                }
-                else if (hit is WorldEntity)
-                {
-                    ((WorldEntity)hit).TakeDamage(DAMAGE);
-                }
+                hit(e, DAMAGE, false);
             }
             DrawBeam(muzzle, direction, ray.Length, Color.Cyan, 8);
             MIRIZOAudioEngine.GetInstance().PlaySound(sound);

@@ -18,15 +18,7 @@ namespace TimeGuy
 
         public override void Fire(Vector2 muzzle, Vector2 direction, Player owner)
         {
-            Entity hit = ray.FindNearestCollision(muzzle, direction);
-            if (hit is Enemy)
-            {
-                ((Enemy)hit).TakeDamage(DAMAGE, true);
-            }
-            else if (hit is WorldEntity)
-            {
-                ((WorldEntity)hit).TakeDamage(DAMAGE);
-            }
+            hit(ray.FindNearestCollision(muzzle, direction), DAMAGE, false);
             Weapon_Laser.DrawBeam(muzzle, direction, ray.Length, Color.LightYellow, 4);
             MIRIZOAudioEngine.GetInstance().PlaySound(sound);
         }
