@@ -403,6 +403,14 @@ namespace TimeGuy
                     Color.White, 0f, new Vector2(20, 7), 4f, SpriteEffects.None, 0f);
             }
 
+            // The menu art is missing, so the items are named in text over their places.
+            string[] items = { "KEY CONFIG", "RETICLE COLOUR", "CONTROLLING PLAYER  " + Game1.ControllingPlayer.ToString().ToUpper(), "BACK" };
+            float[] itemY = { 63 * 4 + 28, 79 * 4 + 28, 95 * 4 + 72, 133 * 4 + 28 };
+            for (int i = 0; i < items.Length; i++)
+            {
+                game.DrawStringCentered(items[i], new Vector2(444, itemY[i]), i == ItemSelected ? Color.Yellow : Color.Gray);
+            }
+
             spriteBatch.End();
             base.mainDraw(spriteBatch);
         }

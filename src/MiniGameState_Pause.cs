@@ -152,6 +152,14 @@ namespace TimeGuy
             // Pause
             spriteBatch.Draw( pauseMenuTexture, new Vector2( 640 - ( int )letterboxOffsetY * 5, 180 ), new Rectangle( 320, 520, 200, 42 ), Color.White, 0, new Vector2( 100, 21 ), 4, SpriteEffects.None, 0 );
 
+            // The menu art is missing, so the title and items are named in text over their places.
+            string[] items = { "RESUME", "WEAPON SELECT", "QUIT" };
+            game.DrawStringCentered( "PAUSE", new Vector2( 640 - ( int )letterboxOffsetY * 5, 180 ), Color.White );
+            for ( int i = 0; i <= 2; i++ )
+            {
+                game.DrawStringCentered( items[i], new Vector2( ( menuX[i] + ( int )letterboxOffsetY * 2 + 80 ) * 4, ( 80 + 14 * i ) * 4 + 28 ), ItemSelected == i ? Color.Yellow : Color.Gray );
+            }
+
             for ( int i = 0; i <= 2; i++ )
             {
                 if ( ItemSelected == i )
