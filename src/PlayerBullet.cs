@@ -15,7 +15,6 @@ namespace TimeGuy
 
         public int Damage;
         public int ExplosionRadius = 0;
-        public bool Mine { get; private set; }
         public bool Homing = false;
         public bool Continuous = false;
         /// <summary>
@@ -24,6 +23,7 @@ namespace TimeGuy
         public int Life = 0;
 
         private Color colour;
+        private bool mine = false;
         private bool stuck = false;
 
         public PlayerBullet()
@@ -46,14 +46,9 @@ namespace TimeGuy
         /// </summary>
         public void MakeMine()
         {
-            Mine = true;
+            mine = true;
             Weight = 1;
             alwaysUpdate = true;
-        }
-
-        public bool Stuck
-        {
-            get { return stuck; }
         }
 
         public override void customUpdate(int elapsedTimeMilliseconds)
@@ -89,7 +84,7 @@ namespace TimeGuy
                         ((Enemy)e).TakeDamage_RemainVulnerable(Damage, false);
                         continue;
                     }
-                    if (!Mine)
+                    if (!mine)
                     {
                         ((Enemy)e).TakeDamage(Damage, true);
                     }
@@ -143,7 +138,7 @@ namespace TimeGuy
 
         private void impact()
         {
-            if (Mine)
+            if (mine)
             {
                 stuck = true;
                 Velocity = Vector2.Zero;

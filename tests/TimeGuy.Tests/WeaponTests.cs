@@ -157,7 +157,7 @@ namespace TimeGuy.Tests
                     {
                         E_KittyHairball kitty = startWithKitty(type, new Vector2(160, 0));
                         aim(new Vector2(1, -0.5f), 1);
-                        Assert.True(UpdateUntil(() => EntityFactory.ActiveEntities.OfType<PlayerBullet>().Any(m => m.Stuck), 60));
+                        Assert.True(UpdateUntil(() => EntityFactory.ActiveEntities.OfType<PlayerBullet>().Any(m => m.Velocity == Vector2.Zero), 60));
                         Hold(10);
                         Assert.Equal(FULL, kitty.Health);
                         Press(Keys.F);
