@@ -12,7 +12,6 @@ namespace TimeGuy
         public static readonly string[] BOSS_NAMES = { "KITTY", "BARREL KITTY", "HAIRBALL KITTY" };
 
         private int[] bossTypes = new int[3];
-        private int bossesSpawned;
 
         public List<Enemy> Bosses = new List<Enemy>();
 
@@ -49,16 +48,15 @@ namespace TimeGuy
         public override void Reset()
         {
             Bosses.Clear();
-            bossesSpawned = 0;
             base.Reset();
         }
 
         protected override void spawn(char code, int i, int j)
         {
-            if (code == 'S' && bossesSpawned < bossTypes.Length)
+            if (code == 'S' && Bosses.Count < bossTypes.Length)
             {
                 Enemy boss;
-                switch (bossTypes[bossesSpawned])
+                switch (bossTypes[Bosses.Count])
                 {
                     case 1:
                         boss = new E_KittyBarrel();
@@ -72,7 +70,6 @@ namespace TimeGuy
                 }
                 standOnTile(EntityFactory.getInstance().Add(boss), i, j);
                 Bosses.Add(boss);
-                bossesSpawned++;
             }
             base.spawn(code, i, j);
         }

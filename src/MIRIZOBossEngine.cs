@@ -59,9 +59,12 @@ namespace TimeGuy
 
         public void customDraw(SpriteBatch spriteBatch)
         {
-            List<Enemy> current = bosses;
             Level_Challenge challenge = Game1.GetInstance().CurrentLevel as Level_Challenge;
-            for (int i = 0; i < current.Count && i < shownHealth.Count; i++)
+            if (challenge == null)
+            {
+                return;
+            }
+            for (int i = 0; i < challenge.Bosses.Count && i < shownHealth.Count; i++)
             {
                 Vector2 position = new Vector2(200 + i * 320, 640);
                 spriteBatch.Draw(Game1.GetInstance().Empty, new Rectangle((int)position.X, (int)position.Y, 280, 16), new Color(0, 0, 0, 160));
