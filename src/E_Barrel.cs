@@ -50,6 +50,12 @@ namespace TimeGuy
             }
             MIRIZOAudioEngine.GetInstance().PlaySound("barrel_break");
             EntityFactory.getInstance().Add(new EB_Explosion()).Center = Center;
+            // Breaking on landing is no kill: only a shot barrel counts as one.
+            if (onGround)
+            {
+                Alive = false;
+                return;
+            }
             base.Die();
         }
 

@@ -62,8 +62,15 @@ namespace TimeGuy
             hairball.DAMAGE = damage;
         }
 
+        /// <summary>
+        /// Ends every entity and drops it, so one still held elsewhere (a thrown mine) is over too.
+        /// </summary>
         public void Clear()
         {
+            foreach (Entity e in entities)
+            {
+                e.Alive = false;
+            }
             entities.Clear();
         }
 

@@ -93,7 +93,10 @@ namespace TimeGuy
                 }
                 if (e is WorldEntity && !((WorldEntity)e).Passable && checkForCollisions(e) != Vector2.Zero)
                 {
-                    ((WorldEntity)e).TakeDamage(Damage);
+                    if (!mine)
+                    {
+                        ((WorldEntity)e).TakeDamage(Damage);
+                    }
                     impact();
                     return;
                 }

@@ -69,7 +69,7 @@ namespace TimeGuy
                 if (e.IgnoreAllCollisions) continue;
                 // Bullets and pickups never stop the ray, so a shot passes through them to
                 // whatever lies behind.
-                if (e is EnemyBullet || e is Money || e is Health) continue;
+                if (e is Bullet || e is Money || e is Health) continue;
                 // direction had its Y flipped to cartesian above. This flips it back to screen
                 // space, so the dot product compares two screen-space vectors.
                 normVert2Dir = new Vector2(direction.X, direction.Y * -1);
@@ -328,7 +328,7 @@ namespace TimeGuy
             foreach (Entity e in EntityFactory.ActiveEntities)
             {
                 if (e.IgnoreAllCollisions) continue;
-                if (e is EnemyBullet || e is Money || e is Health) continue;
+                if (e is Bullet || e is Money || e is Health) continue;
                 normVert2Dir = new Vector2(direction.X, direction.Y * -1);
                 normVert2Dir.Normalize();
 

@@ -19,12 +19,25 @@ namespace TimeGuy.Tests
         }
 
         [Fact]
-        public void TheMissionOpensItsIntroAndThePlayerStandsOnTheFloorAndOnASlope()
+        public void StoryPlaysTheChosenMissionOnTheChosenDifficultyAndThePlayerStandsOnTheFloorAndOnASlope()
         {
             Run(() =>
             {
-                StartMission();
-                Assert.Equal(0, game.CurrentLevel.LevelNumber);
+                GoTo(GameState_MainMenu.GetInstance());
+                Press(Keys.Enter);
+                Settle();
+                Press(Keys.Down);
+                Press(Keys.Enter);
+                Assert.IsType<MiniGameState_DifficultySelect>(game.CurrentState.CurrentMiniState);
+                for (int i = 0; i < 3; i++) Press(Keys.Up);
+                Press(Keys.Enter);
+                Settle();
+                Assert.Equal(DifficultyLevel.Easy, Game1.DifficultyLevel);
+                Assert.IsType<Level_Lava>(game.CurrentLevel);
+                Assert.Equal(1, game.CurrentLevel.LevelNumber);
+                Update();
+                Assert.IsType<MiniGameState_LevelIntro>(game.CurrentState.CurrentMiniState);
+                game.CurrentState.SetMiniState(null);
                 Assert.Equal(3, EntityFactory.ActiveEntities.Count(e => e is Enemy));
                 EntityFactory.getInstance().Clear();
                 Hold(60);
@@ -97,8 +110,14 @@ namespace TimeGuy.Tests
                 Game1.Player.Teleport(new Vector2(18 * 64, FLOOR_TOP - 127));
                 Hold(30);
                 spawn(new E_KittyBarrel(), new Vector2(38 * 64 + 32, 7 * 64 - 41));
+                MIRIZOAchievementEngine.GetInstance().IsSecretMission_7_EligibileForUnlock = true;
                 Assert.True(UpdateUntil(() => EntityFactory.ActiveEntities.Any(e => e is E_Barrel), 120));
                 Assert.True(UpdateUntil(() => EntityFactory.ActiveEntities.Any(e => e is EB_Explosion), 120));
+                // A barrel breaking on landing is no kill; one the player breaks is.
+                Assert.True(MIRIZOAchievementEngine.GetInstance().IsSecretMission_7_EligibileForUnlock);
+                EntityFactory.getInstance().makeE_Barrel(Game1.Player.Center + new Vector2(0, -300), Vector2.Zero);
+                EntityFactory.ActiveEntities.OfType<E_Barrel>().Single().TakeDamage(5, true);
+                Assert.False(MIRIZOAchievementEngine.GetInstance().IsSecretMission_7_EligibileForUnlock);
 
                 EntityFactory.getInstance().Clear();
                 spawn(new E_KittyHairball(), new Vector2(Game1.Player.Center.X + 400, floor.Y));

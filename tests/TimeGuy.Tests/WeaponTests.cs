@@ -55,12 +55,7 @@ namespace TimeGuy.Tests
             {
                 E_KittyHairball kitty = startWithKitty(WeaponType.Pistols, new Vector2(300, -30));
                 Vector2 screen = Vector2.Transform(kitty.Center, Game1.Camera.Transform);
-                // Without a window manager the window may not sit where SDL thinks it does, so the
-                // pointer is moved by what reads back.
-                Mouse.SetPosition((int)screen.X, (int)screen.Y);
-                Point read = Mouse.GetState().Position;
-                Mouse.SetPosition((int)(2 * screen.X) - read.X, (int)(2 * screen.Y) - read.Y);
-                game.RunOneFrame();
+                PointAt(screen);
 
                 Game1.mouseState = new MouseState((int)screen.X, (int)screen.Y, 0, ButtonState.Pressed, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released);
                 Update();
@@ -116,6 +111,11 @@ namespace TimeGuy.Tests
                         E_KittyHairball kitty = startWithKitty(type, new Vector2(300, 0));
                         aim(right, 1);
                         Assert.Equal(FULL - 10, kitty.Health);
+                        // The player's own rocket in flight does not stop the next shot.
+                        Hold(30);
+                        new Weapon_Rocket().Fire(Game1.Player.FrontHandWeapon, right, Game1.Player);
+                        aim(right, 1);
+                        Assert.Equal(FULL - 20, kitty.Health);
                         break;
                     }
                     case WeaponType.Laser:
@@ -163,6 +163,22 @@ namespace TimeGuy.Tests
                         Press(Keys.F);
                         Assert.True(kitty.Health < FULL);
                         Assert.DoesNotContain(EntityFactory.ActiveEntities, e => e is PlayerBullet);
+
+                        // A mine resting against a block leaves it whole; after a retry it no
+                        // longer goes off.
+                        WorldEntity block = EntityFactory.getInstance().Add(new WorldEntity());
+                        block.Destructible = true;
+                        block.Center = Game1.Player.Center + new Vector2(120, 0);
+                        Hold(40);
+                        aim(right, 1);
+                        Assert.True(UpdateUntil(() => EntityFactory.ActiveEntities.OfType<PlayerBullet>().Any(m => m.Velocity == Vector2.Zero), 30));
+                        Vector2 mine = EntityFactory.ActiveEntities.OfType<PlayerBullet>().Single().Center;
+                        Hold(10);
+                        Assert.True(block.Alive);
+                        game.CurrentLevel.Reset();
+                        E_KittyHairball after = kittyAt(mine);
+                        Press(Keys.F);
+                        Assert.Equal(FULL, after.Health);
                         break;
                     }
                     case WeaponType.Homing:
