@@ -456,11 +456,11 @@ namespace TimeGuy
             float ratio = 1.0f;
             // A zero width would divide by zero, so the ratio stays at 1 in that case.
             if (backBufferWidth > 0.0f)
-                ratio = 1280.0f / backBufferWidth;
+                ratio = 1.0f / ResolutionHelper.Scale;
 
             MouseState mouseState = Mouse.GetState();
 
-            cursorPosition = new Vector2(MathHelper.Clamp(mouseState.X * ratio, 0, 1280), MathHelper.Clamp(Mouse.GetState().Y * ratio, 0, 720));
+            cursorPosition = new Vector2(MathHelper.Clamp((mouseState.X - ResolutionHelper.Offset.X) * ratio, 0, 1280), MathHelper.Clamp((Mouse.GetState().Y - ResolutionHelper.Offset.Y) * ratio, 0, 720));
         }
 
         public void DrawStringCentered(String text, Vector2 textPosition, Color color)

@@ -68,7 +68,7 @@ namespace TimeGuy
             float scale = Scale;
             int viewWidth = (int)(virtualWidth * scale);
             int viewHeight = (int)(virtualHeight * scale);
-            device.GraphicsDevice.Viewport = new Viewport((buffer.BackBufferWidth - viewWidth) / 2, (buffer.BackBufferHeight - viewHeight) / 2, viewWidth, viewHeight);
+            device.GraphicsDevice.Viewport = new Viewport(Offset.X, Offset.Y, viewWidth, viewHeight);
             device.GraphicsDevice.Clear(Color.Black);
         }
 
@@ -80,7 +80,19 @@ namespace TimeGuy
             return Matrix.CreateScale(Scale, Scale, 1f);
         }
 
-        private static float Scale
+        /// <summary>
+        /// Where the scaled virtual screen's top-left corner lies on the back buffer.
+        /// </summary>
+        public static Point Offset
+        {
+            get
+            {
+                PresentationParameters buffer = device.GraphicsDevice.PresentationParameters;
+                return new Point((buffer.BackBufferWidth - (int)(virtualWidth * Scale)) / 2, (buffer.BackBufferHeight - (int)(virtualHeight * Scale)) / 2);
+            }
+        }
+
+        public static float Scale
         {
             get
             {

@@ -161,6 +161,19 @@ namespace TimeGuy.Tests
         }
 
         /// <summary>
+        /// Puts the pointer on the back-buffer point and runs a frame, so Game1 reads it. Without a
+        /// window manager the window may not sit where SDL thinks it does, so the pointer is moved
+        /// by what reads back.
+        /// </summary>
+        protected void PointAt(Vector2 point)
+        {
+            Mouse.SetPosition((int)point.X, (int)point.Y);
+            Point read = Mouse.GetState().Position;
+            Mouse.SetPosition((int)(2 * point.X) - read.X, (int)(2 * point.Y) - read.Y);
+            game.RunOneFrame();
+        }
+
+        /// <summary>
         /// Updates until the condition holds, at most the given number of frames.
         /// </summary>
         protected bool UpdateUntil(Func<bool> condition, int frames)

@@ -74,6 +74,17 @@ namespace TimeGuy.Tests
                 Assert.Equal(PlayerIndex.Four, Game1.ControllingPlayer);
                 Press(Keys.Enter);
                 Assert.Equal(PlayerIndex.One, Game1.ControllingPlayer);
+
+                // On a 1000x720 screen the picture is scaled by 0.78125 and centred 79 pixels down:
+                // pointing at BACK (virtual 640, 560) and choosing goes back to Options.
+                ResolutionHelper.SetResolution(1000, 720, false);
+                GoTo(GameState_PCOptions.GetInstance());
+                PointAt(new Vector2(500, 516));
+                Press(Keys.Enter);
+                ResolutionHelper.SetResolution(game.GraphicsDevice.DisplayMode.Width, game.GraphicsDevice.DisplayMode.Height, true);
+                Mouse.SetPosition(0, 0);
+                Settle();
+                Assert.IsType<GameState_Options>(game.CurrentState);
             });
         }
 
