@@ -2,7 +2,8 @@ namespace TimeGuy
 {
     /// <summary>
     /// Collision tile codes of Level.Grid_Collision; 0 is empty. The slopes rise over one tile
-    /// (45 degrees) or over two (22.5 degrees, the B tile being the upper half).
+    /// (45 degrees) or over two (22.5 degrees: the B tile is the upper half of a DOWN slope and the
+    /// lower half of an UP one).
     /// </summary>
     public enum Grid_States
     {
