@@ -11,7 +11,6 @@ namespace TimeGuy
     {
         private static GameState_GameOver instance;
 
-
         private GameState_GameOver(Game1 game)
             : base(game)
         {
@@ -56,20 +55,7 @@ namespace TimeGuy
                 return;
             }
 
-            if (Game1.GameType == GameType.Challenge)
-            {
-                game.ChangeGameState(GameState_Challenge.GetInstance());
-            }
-            else if (Game1.GameType == GameType.Arcade)
-            {
-                game.ChangeGameState(GameState_Arcade.GetInstance());
-            }
-            else
-            {
-                game.ChangeGameState(GameState_LevelSelect.GetInstance());
-            }
-            MIRIZOSaveGameEngine.GetInstance().Save();
-            Game1.Player.ClearLevelStats();
+            MiniGameState_Pause.GetInstance().Quit();
         }
 
         protected override void mainDraw(SpriteBatch spriteBatch)

@@ -70,7 +70,7 @@ namespace TimeGuy
                     }
                     else if (code == 'P')
                     {
-                        startVector = new Vector2(j * Game1.TileSize + (Game1.TileSize - Game1.Player.Width) / 2, (i + 1) * Game1.TileSize - Game1.Player.Height - 1);
+                        startVector = onTile(Game1.Player, i, j);
                     }
                 }
             }
@@ -147,7 +147,15 @@ namespace TimeGuy
         /// </summary>
         protected void standOnTile(Entity entity, int i, int j)
         {
-            entity.Teleport(new Vector2(j * Game1.TileSize + (Game1.TileSize - entity.Width) / 2, (i + 1) * Game1.TileSize - entity.Height - 1));
+            entity.Teleport(onTile(entity, i, j));
+        }
+
+        /// <summary>
+        /// The position (top-left) that stands the entity on tile (i, j).
+        /// </summary>
+        private static Vector2 onTile(Entity entity, int i, int j)
+        {
+            return new Vector2(j * Game1.TileSize + (Game1.TileSize - entity.Width) / 2, (i + 1) * Game1.TileSize - entity.Height - 1);
         }
 
         /// <summary>

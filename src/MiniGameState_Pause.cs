@@ -217,29 +217,36 @@ namespace TimeGuy
 
                 // Quit
                 case 2:
-
-                    // go back to where we came from
-                    if ( Game1.GameType == GameType.Challenge )
-                    {
-                        game.ChangeGameState( GameState_Challenge.GetInstance() );
-                    }
-                    else if ( Game1.GameType == GameType.Arcade )
-                    {
-                        game.ChangeGameState( GameState_Arcade.GetInstance() );
-                    }
-                    else
-                    {
-                        game.ChangeGameState( GameState_LevelSelect.GetInstance() );
-                    }
-
-                    // Saving and clearing level stats come after the state change, so the change
-                    // starts before the save.
-                    MIRIZOSaveGameEngine.GetInstance().Save();
-                    Game1.Player.ClearLevelStats();
+                    Quit();
                     break;
             }
 
             base.pressOK();
+        }
+
+        /// <summary>
+        /// Leaves the level for the screen it was chosen from; the game over screen quits this way too.
+        /// </summary>
+        public void Quit()
+        {
+            // go back to where we came from
+            if ( Game1.GameType == GameType.Challenge )
+            {
+                game.ChangeGameState( GameState_Challenge.GetInstance() );
+            }
+            else if ( Game1.GameType == GameType.Arcade )
+            {
+                game.ChangeGameState( GameState_Arcade.GetInstance() );
+            }
+            else
+            {
+                game.ChangeGameState( GameState_LevelSelect.GetInstance() );
+            }
+
+            // Saving and clearing level stats come after the state change, so the change
+            // starts before the save.
+            MIRIZOSaveGameEngine.GetInstance().Save();
+            Game1.Player.ClearLevelStats();
         }
 
         protected override void pressStart()

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
@@ -80,18 +82,23 @@ namespace TimeGuy
         }
 
         /// <summary>
+        /// The live entities touching the square of the given half-size around a point.
+        /// </summary>
+        protected static IEnumerable<Entity> touching(Vector2 point, int halfSize)
+        {
+            Rectangle area = new Rectangle((int)point.X - halfSize, (int)point.Y - halfSize, halfSize * 2, halfSize * 2);
+            return EntityFactory.ActiveEntities.Where(e => area.Intersects(new Rectangle((int)e.MinX, (int)e.MinY, e.Width, e.Height)));
+        }
+
+        /// <summary>
         /// Damages every enemy, and every destructible block, touching the square of the given
         /// half-size around a point. Continuous damage uses TakeDamage_RemainVulnerable.
         /// </summary>
         protected static void strike(Vector2 point, int halfSize, int damage, bool continuous)
         {
-            Rectangle area = new Rectangle((int)point.X - halfSize, (int)point.Y - halfSize, halfSize * 2, halfSize * 2);
-            foreach (Entity e in EntityFactory.ActiveEntities)
+            foreach (Entity e in touching(point, halfSize))
             {
-                if (area.Intersects(new Rectangle((int)e.MinX, (int)e.MinY, e.Width, e.Height)))
-                {
-                    hit(e, damage, continuous);
-                }
+                hit(e, damage, continuous);
             }
         }
 

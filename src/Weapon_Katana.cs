@@ -23,11 +23,10 @@ namespace TimeGuy
             Vector2 point = owner.Center + direction * REACH;
             strike(point, REACH, DAMAGE, false);
 
-            Rectangle area = new Rectangle((int)point.X - REACH, (int)point.Y - REACH, REACH * 2, REACH * 2);
-            foreach (Entity e in EntityFactory.ActiveEntities)
+            foreach (Entity e in touching(point, REACH))
             {
                 EnemyBullet shot = e as EnemyBullet;
-                if (shot != null && shot.reflectable && !shot.Reflected && area.Intersects(new Rectangle((int)e.MinX, (int)e.MinY, e.Width, e.Height)))
+                if (shot != null && shot.reflectable && !shot.Reflected)
                 {
                     shot.Reflect(direction * REFLECT_SPEED);
                 }
