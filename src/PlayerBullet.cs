@@ -77,25 +77,17 @@ namespace TimeGuy
 
             foreach (Entity e in EntityFactory.ActiveEntities)
             {
-                if (e is Enemy && checkForCollisions(e) != Vector2.Zero)
+                if ((e is Enemy || e is WorldEntity && !((WorldEntity)e).Passable) && checkForCollisions(e) != Vector2.Zero)
                 {
-                    if (Continuous)
+                    // A mine hurts nothing until it goes off.
+                    if (!mine)
                     {
-                        ((Enemy)e).TakeDamage_RemainVulnerable(Damage, false);
+                        Weapon.hit(e, Damage, Continuous);
+                    }
+                    // A flame passes through enemies.
+                    if (Continuous && e is Enemy)
+                    {
                         continue;
-                    }
-                    if (!mine)
-                    {
-                        ((Enemy)e).TakeDamage(Damage, true);
-                    }
-                    impact();
-                    return;
-                }
-                if (e is WorldEntity && !((WorldEntity)e).Passable && checkForCollisions(e) != Vector2.Zero)
-                {
-                    if (!mine)
-                    {
-                        ((WorldEntity)e).TakeDamage(Damage);
                     }
                     impact();
                     return;
