@@ -153,10 +153,11 @@ namespace TimeGuy
             // name return early without playing anything.
             currentMusicName = trackName;
 
-            // The old instance is stopped but not disposed. It is simply replaced by the new one.
+            // The old instance is stopped and disposed, then replaced by the new one.
             if (music != null)
             {
                 music.Stop();
+                music.Dispose();
             }
 
             // A fresh instance is made on every switch, so no loop, volume or position state

@@ -104,9 +104,9 @@ namespace TimeGuy
                 && Game1.CursorPosition_ScreenSpace.Y > 320 && Game1.CursorPosition_ScreenSpace.Y < 488
                 && letterboxOffsetY < 1 )
             {
-                // The three rows split the hover area at Y 376 and 440, matching the 56-pixel rows
+                // The three rows split the hover area at Y 376 and 432, matching the 56-pixel rows
                 // drawn from Y 320.
-                if ( Game1.CursorPosition_ScreenSpace.Y > 440 )
+                if ( Game1.CursorPosition_ScreenSpace.Y > 432 )
                 {
                     ItemSelected = 2;
                 }

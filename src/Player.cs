@@ -899,8 +899,9 @@ namespace TimeGuy
 		public void InstantKill()
 		{
 			// Dropping health to 1 first skips the buffer in the Health setter, so the 9999 damage
-			// always reaches 0.
-			Health = 1;
+			// always reaches 0. Clearing hurtTimer lets it land during hurt flight or invincibility.
+			Game1.Player.Health = 1;
+			hurtTimer = 0;
 			TakeDamage(9999, 40);
 		}
 
@@ -1801,7 +1802,7 @@ namespace TimeGuy
 					}
 					else
 					{
-						if (COOP_ONLY_THIS_PLAYERS_CAMERA_PUSH >= 0.425f)
+						if (COOP_ONLY_THIS_PLAYERS_TIME_REDUCTION >= 0.425f)
 						{
 							MIRIZOAudioEngine.GetInstance().PlaySound("normTime");
 						}
@@ -2195,7 +2196,7 @@ namespace TimeGuy
 					}
 					else
 					{
-						if (COOP_ONLY_THIS_PLAYERS_CAMERA_PUSH >= 0.425f)
+						if (COOP_ONLY_THIS_PLAYERS_TIME_REDUCTION >= 0.425f)
 						{
 							MIRIZOAudioEngine.GetInstance().PlaySound("normTime");
 						}

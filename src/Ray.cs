@@ -339,12 +339,11 @@ namespace TimeGuy
                     if (Vector2.Dot(normVert2Dir, normCurrResult) > 0)
                     {
                         Vector2.Distance(ref position, ref currentResult, out length);
-                        if (length < minLength)
+                        // minLength is never updated in this loop, so each edge that passes
+                        // could add the entity again; it is listed once. The list is in
+                        // ActiveEntities order, not by distance.
+                        if (length < minLength && !entities.Contains(e))
                         {
-                            // minLength is never updated in this loop, so an entity is added once
-                            // for each of its edges that passes. The same entity can appear up to
-                            // four times, and the list is in ActiveEntities order, not by
-                            // distance.
                             entities.Add(e);
                         }
                     }
@@ -356,7 +355,7 @@ namespace TimeGuy
                     if (Vector2.Dot(normVert2Dir, normCurrResult) > 0)
                     {
                         Vector2.Distance(ref position, ref currentResult, out length);
-                        if (length < minLength)
+                        if (length < minLength && !entities.Contains(e))
                         {
                             entities.Add(e);
                         }
@@ -369,7 +368,7 @@ namespace TimeGuy
                     if (Vector2.Dot(normVert2Dir, normCurrResult) > 0)
                     {
                         Vector2.Distance(ref position, ref currentResult, out length);
-                        if (length < minLength)
+                        if (length < minLength && !entities.Contains(e))
                         {
                             entities.Add(e);
                         }
@@ -382,7 +381,7 @@ namespace TimeGuy
                     if (Vector2.Dot(normVert2Dir, normCurrResult) > 0)
                     {
                         Vector2.Distance(ref position, ref currentResult, out length);
-                        if (length < minLength)
+                        if (length < minLength && !entities.Contains(e))
                         {
                             entities.Add(e);
                         }
@@ -773,7 +772,8 @@ namespace TimeGuy
             float xv_2 = line_point1.Y - line_point2.Y;
 
             // this is important, because 2 vectors with m1=m2 are separated. (differen origins though..)
-            if ((yv_1 == 0) && (xv_2 == 0))
+            // A horizontal edge is parallel to the ray only when the ray has no Y component.
+            if ((xv_1 == 0) && (xv_2 == 0))
             {
                 intersectionPoint = Vector2.Zero;
                 return false;

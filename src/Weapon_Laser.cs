@@ -1,4 +1,3 @@
-using System.Linq;
 using Microsoft.Xna.Framework;
 
 namespace TimeGuy
@@ -19,8 +18,7 @@ namespace TimeGuy
 
         public override void Fire(Vector2 muzzle, Vector2 direction, Player owner)
         {
-            // The ray lists an entity once for each edge it crosses; each is hit once.
-            foreach (Entity e in ray.FindAllCollisions(muzzle, direction).Distinct())
+            foreach (Entity e in ray.FindAllCollisions(muzzle, direction))
             {
                 hit(e, DAMAGE, false);
             }

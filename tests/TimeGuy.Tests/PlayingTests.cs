@@ -272,6 +272,8 @@ namespace TimeGuy.Tests
                 Hold(30);
                 Vector2 start = Game1.Player.Position;
                 Game1.Player.Teleport(start + new Vector2(400, 0));
+                // An instant kill lands even in the hurt flight after a hit.
+                Game1.Player.TakeDamage(10, 1);
                 Game1.Player.InstantKill();
                 Assert.True(Game1.Player.Dying);
                 Assert.True(UpdateUntil(() => game.FadeAlpha != 0, 100));

@@ -116,6 +116,10 @@ namespace TimeGuy.Tests
                         new Weapon_Rocket().Fire(Game1.Player.FrontHandWeapon, right, Game1.Player);
                         aim(right, 1);
                         Assert.Equal(FULL - 20, kitty.Health);
+                        // A shot aimed straight up reaches what is above.
+                        E_KittyHairball above = kittyAt(Game1.Player.Center + new Vector2(0, -200));
+                        new Weapon_Revolver().Fire(Game1.Player.Center, new Vector2(0, -1), Game1.Player);
+                        Assert.Equal(FULL - 10, above.Health);
                         break;
                     }
                     case WeaponType.Laser:
@@ -125,6 +129,13 @@ namespace TimeGuy.Tests
                         aim(right, 1);
                         Assert.True(kitty.Health < FULL);
                         Assert.True(behind.Health < FULL);
+                        // A block the beam crosses is hit once a shot, not once an edge.
+                        WorldEntity block = EntityFactory.getInstance().Add(new WorldEntity());
+                        block.Destructible = true;
+                        block.Center = Game1.Player.Center + new Vector2(120, 0);
+                        new Weapon_Laser().Fire(Game1.Player.Center, right, Game1.Player);
+                        new Weapon_Laser().Fire(Game1.Player.Center, right, Game1.Player);
+                        Assert.True(block.Alive);
                         break;
                     }
                     case WeaponType.Shotgun:
