@@ -262,7 +262,7 @@ namespace TimeGuy
 
 		protected virtual void dodge_trailFX()
 		{
-			ParticleFactory.getInstance().MakeGenericParticle(Center + (dodgeVector * 4), Vector2.Zero, t_playerSpriteSheet, new Rectangle(118, 160, 80, 80), 5.0f, 1.04f, JUMP_TIME, 5, Vector2ToRadians(dodgeVector), 0.0f, new Vector2(40, 40), 1, 0, false, 0.0f, Color.White);
+			ParticleFactory.getInstance().MakeGenericParticle(Center + (dodgeVector * 4), Vector2.Zero, t_playerSpriteSheet, new Rectangle(118, 160, 80, 80), 5.0f, 1.04f, 60, 5, Vector2ToRadians(dodgeVector), 0.0f, new Vector2(40, 40), 1, 0, false, 0.0f, Color.White);
 		}
 
 		protected virtual void dodge_initiateFX()
@@ -1717,7 +1717,7 @@ namespace TimeGuy
 					}
 					else
 					{
-						hurtTimer = -500;
+						hurtTimer = -INVINCIBILITY_MILSEC;
 					}
 
 				}
@@ -2119,7 +2119,7 @@ namespace TimeGuy
 					}
 					else
 					{
-						hurtTimer = -500;
+						hurtTimer = -INVINCIBILITY_MILSEC;
 					}
 
 				}
@@ -2314,9 +2314,9 @@ namespace TimeGuy
 			{
 				drawBackArm(spriteBatch);
 			}
-			spriteBatch.Draw(t_playerSpriteSheet, Center + a_bobVector, new Rectangle(a_bodyFrameX * SHOULDER_LENGTH_UP_SPINE_DODGE, (SHOULDER_LENGTH_UP_SPINE_DODGE) + a_bodyFrameY * SHOULDER_LENGTH_UP_SPINE_DODGE, SHOULDER_LENGTH_UP_SPINE_DODGE, SHOULDER_LENGTH_UP_SPINE_DODGE), drawColour, a_bodyRotation, new Vector2(MAX_MOVE_SPEED), 4, spriteEffects, 0);
-			spriteBatch.Draw(t_playerSpriteSheet, a_feetCenter, new Rectangle(a_feetFrameX * SHOULDER_LENGTH_UP_SPINE_DODGE, 96 + a_feetFrameY * SHOULDER_LENGTH_UP_SPINE_DODGE, SHOULDER_LENGTH_UP_SPINE_DODGE, SHOULDER_LENGTH_UP_SPINE_DODGE), drawColour, a_feetRotation, new Vector2(MAX_MOVE_SPEED), 4, spriteEffects, 0);
-			spriteBatch.Draw(t_playerSpriteSheet, a_headCenter + a_bobVector, new Rectangle(a_headFrameX * SHOULDER_LENGTH_UP_SPINE_DODGE, a_headFrameY * SHOULDER_LENGTH_UP_SPINE_DODGE, SHOULDER_LENGTH_UP_SPINE_DODGE, SHOULDER_LENGTH_UP_SPINE_DODGE), drawColour, a_headRotation, new Vector2(MAX_MOVE_SPEED), 3.8f, SpriteEffects.None, 0);
+			spriteBatch.Draw(t_playerSpriteSheet, Center + a_bobVector, new Rectangle(a_bodyFrameX * 32, 32 + a_bodyFrameY * 32, 32, 32), drawColour, a_bodyRotation, new Vector2(16), 4, spriteEffects, 0);
+			spriteBatch.Draw(t_playerSpriteSheet, a_feetCenter, new Rectangle(a_feetFrameX * 32, 96 + a_feetFrameY * 32, 32, 32), drawColour, a_feetRotation, new Vector2(16), 4, spriteEffects, 0);
+			spriteBatch.Draw(t_playerSpriteSheet, a_headCenter + a_bobVector, new Rectangle(a_headFrameX * 32, a_headFrameY * 32, 32, 32), drawColour, a_headRotation, new Vector2(16), 3.8f, SpriteEffects.None, 0);
 			if (weaponVectorTimer > 0)
 			{
 				if (a_headFrameX == 1)
