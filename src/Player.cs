@@ -1378,11 +1378,11 @@ namespace TimeGuy
 
 			// Leaving the level by more than three 64-pixel tiles below or to the right, or by 192
 			// pixels to the left, kills the player.
-			if (Center.Y > (game.CurrentLevel.Grid_Collision.GetLength(0) + 3) * 64)
+			if (Center.Y > (game.CurrentLevel.Grid_Collision.GetLength(0) + 3) * Game1.TileSize)
 			{
 				die();
 			}
-			if (Center.X > (game.CurrentLevel.Grid_Collision.GetLength(1) + 3) * 64)
+			if (Center.X > (game.CurrentLevel.Grid_Collision.GetLength(1) + 3) * Game1.TileSize)
 			{
 				die();
 			}
@@ -1925,11 +1925,11 @@ namespace TimeGuy
 			}
 
 
-			if (Center.Y > (game.CurrentLevel.Grid_Collision.GetLength(0) + 3) * 64)
+			if (Center.Y > (game.CurrentLevel.Grid_Collision.GetLength(0) + 3) * Game1.TileSize)
 			{
 				die();
 			}
-			if (Center.X > (game.CurrentLevel.Grid_Collision.GetLength(1) + 3) * 64)
+			if (Center.X > (game.CurrentLevel.Grid_Collision.GetLength(1) + 3) * Game1.TileSize)
 			{
 				die();
 			}
@@ -2422,7 +2422,7 @@ namespace TimeGuy
 		protected override void onTileCollision_Ceiling(int currentJ)
 		{
 			int tileSpace = game.CurrentLevel.Grid_Collision[minI, currentJ];
-			if (tileSpace == 1)
+			if (tileSpace == (int)Grid_States.FLAT_FLOOR)
 			{
 				base.onTileCollision_Ceiling(currentJ);
 				ceilingCollision = true;
@@ -2431,9 +2431,10 @@ namespace TimeGuy
 		protected override void onTileCollision_Floor(int currentJ)
 		{
 			int tileSpace = game.CurrentLevel.Grid_Collision[maxI, currentJ];
-			// Floor tiles include codes 4 to 7 besides 1. Only code 1 counts as a wall for wall
-			// jumps and squish tests.
-			if (tileSpace == 1 || tileSpace == 4 || tileSpace == 5 || tileSpace == 6 || tileSpace == 7)
+			// Floor tiles include the 22.5 degree slopes besides flat floor. Only a full wall
+			// counts as a wall for wall jumps and squish tests.
+			if (tileSpace == (int)Grid_States.FLAT_FLOOR || tileSpace == (int)Grid_States.SLOPE_22_5_DOWN || tileSpace == (int)Grid_States.SLOPE_22_5_DOWN_B ||
+				tileSpace == (int)Grid_States.SLOPE_22_5_UP || tileSpace == (int)Grid_States.SLOPE_22_5_UP_B)
 			{
 				base.onTileCollision_Floor(currentJ);
 				floorCollision = true;
@@ -2442,10 +2443,10 @@ namespace TimeGuy
 		protected override void onTileCollision_LeftSide(int currentI)
 		{
 			int tileSpace = game.CurrentLevel.Grid_Collision[currentI, minJ];
-			if (tileSpace == 1 || tileSpace == 6 || tileSpace == 7)
+			if (tileSpace == (int)Grid_States.FULL_WALL || tileSpace == (int)Grid_States.SLOPE_22_5_UP || tileSpace == (int)Grid_States.SLOPE_22_5_UP_B)
 			{
 				base.onTileCollision_LeftSide(currentI);
-				if (tileSpace == 1)
+				if (tileSpace == (int)Grid_States.FULL_WALL)
 				{
 					onWall = true;
 					leftCollision = true;
@@ -2455,10 +2456,10 @@ namespace TimeGuy
 		protected override void onTileCollision_RightSide(int currentI)
 		{
 			int tileSpace = game.CurrentLevel.Grid_Collision[currentI, maxJ];
-			if (tileSpace == 1 || tileSpace == 4 || tileSpace == 5)
+			if (tileSpace == (int)Grid_States.FULL_WALL || tileSpace == (int)Grid_States.SLOPE_22_5_DOWN || tileSpace == (int)Grid_States.SLOPE_22_5_DOWN_B)
 			{
 				base.onTileCollision_RightSide(currentI);
-				if (tileSpace == 1)
+				if (tileSpace == (int)Grid_States.FULL_WALL)
 				{
 					onWall = true;
 					rightCollision = true;
