@@ -111,18 +111,18 @@ namespace TimeGuy
             {
                 // Used when the difficulty matches no case.
                 int baseAttackTimer = -500;
-                switch ((int)Game1.DifficultyLevel)
+                switch (Game1.DifficultyLevel)
                 {
-                    case 0: //easy
+                    case DifficultyLevel.Easy:
                         baseAttackTimer = -1300;
                         break;
-                    case 1: //normal
+                    case DifficultyLevel.Normal:
                         baseAttackTimer = -1100;
                         break;
-                    case 2: //hard
+                    case DifficultyLevel.Hard:
                         baseAttackTimer = -750;
                         break;
-                    case 3: //very hard
+                    case DifficultyLevel.VeryHard:
                         baseAttackTimer = -500;
                         break;
                 }

@@ -126,7 +126,7 @@ namespace TimeGuy
             tutorialTexture = Game1.GetInstance().Content.Load<Texture2D>("Sprites/HUD/dialogueTexture_win");
             // Checks the four player slots; the first connected pad switches to the controller
             // hint texture and the loop stops.
-            for (PlayerIndex j = PlayerIndex.One; (int)j <= 3; j += 1)
+            for (PlayerIndex j = PlayerIndex.One; j <= PlayerIndex.Four; j += 1)
             {
                 if (GamePad.GetState(j).IsConnected)
                 {
