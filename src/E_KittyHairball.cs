@@ -165,7 +165,7 @@ namespace TimeGuy
 
         private void makeBloodGib()
         {
-            float scale = Game1.RandomNumber.Next(40, 51) / (float)10;
+            float scale = Game1.RandomNumber.Next(40, 51) / 10f;
             Vector2 dirVector = GetRandom360Vector2();
             ParticleFactory.getInstance().MakeGenericParticle(Center + dirVector * 48, dirVector * Game1.RandomNumber.Next(5, 10), game.CurrentLevel.EntityTexture, new Rectangle(420, 66, 12, 12), scale, 0.975f, 224, 6, 0, 0, new Vector2(6, 6), 1, 0, false, 1f, Color.White);
         }

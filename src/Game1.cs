@@ -451,7 +451,7 @@ namespace TimeGuy
         /// </summary>
         private void updateMouseCursor()
         {
-            float backBufferWidth = (float)(graphics.GraphicsDevice.PresentationParameters.BackBufferWidth);
+            float backBufferWidth = graphics.GraphicsDevice.PresentationParameters.BackBufferWidth;
 
             float ratio = 1.0f;
             // A zero width would divide by zero, so the ratio stays at 1 in that case.

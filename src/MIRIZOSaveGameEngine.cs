@@ -21,7 +21,7 @@ namespace TimeGuy
 
         #region Fields
 
-        private Microsoft.Xna.Framework.Storage.StorageDevice storageDevice;
+        private StorageDevice storageDevice;
         private static MIRIZOSaveGameEngine instance;
         private bool saveGamesLoaded = false;
 
@@ -61,7 +61,7 @@ namespace TimeGuy
         {
             // EndShowSelector can yield null when no device is chosen; the request is then dropped
             // without loading or saving.
-            storageDevice = Microsoft.Xna.Framework.Storage.StorageDevice.EndShowSelector(result);
+            storageDevice = StorageDevice.EndShowSelector(result);
 
             if (storageDevice != null)
             {

@@ -230,7 +230,7 @@ namespace TimeGuy
 		/// </summary>
 		protected virtual void dodge_persist(int elapsedTimeMilliseconds)
 		{
-			float timer = (float)elapsedTimeMilliseconds;
+			float timer = elapsedTimeMilliseconds;
 			if ((Game1.CurrentData.OldSchoolControls && Game1.gps.Buttons.A == ButtonState.Pressed) ||
 				Game1.gps.Triggers.Right > 0.25f || Game1.kbs.IsKeyDown(Game1.CurrentData.Keys_Win_Jump))
 			{
@@ -246,7 +246,7 @@ namespace TimeGuy
 
 		protected virtual void dodge_persist(int elapsedTimeMilliseconds, GamePadState gps, GamePadState pgps)
 		{
-			float timer = (float)elapsedTimeMilliseconds;
+			float timer = elapsedTimeMilliseconds;
 			if ((Game1.CurrentData.OldSchoolControls && gps.Buttons.A == ButtonState.Pressed) ||
 				gps.Triggers.Right > 0.25f)
 			{
@@ -572,11 +572,11 @@ namespace TimeGuy
 			Vector2 armCenter = hitBoxVector;
 			if (dodgeTimer > 0)
 			{
-				armCenter *= (float)SHOULDER_LENGTH_UP_SPINE_DODGE;
+				armCenter *= SHOULDER_LENGTH_UP_SPINE_DODGE;
 			}
 			else
 			{
-				armCenter *= (float)SHOULDER_LENGTH_UP_SPINE_NORMAL;
+				armCenter *= SHOULDER_LENGTH_UP_SPINE_NORMAL;
 			}
 			armCenter += Center;
 			if (dodgeTimer > 0)
@@ -1011,7 +1011,7 @@ namespace TimeGuy
 					MIRIZORumbleEngine.GetInstance().RumbleController(Game1.ControllingPlayer, rumbleTime, new Vector2(rumbleStrength, rumbleStrength));
 				}
 			}
-			Game1.Camera.Shake(Vector2.Zero, (float)MathHelper.Clamp(knockback, 1, 40));
+			Game1.Camera.Shake(Vector2.Zero, MathHelper.Clamp(knockback, 1, 40));
 			IJCHUDEngine.GetInstance().GotHurt();
 		}
 

@@ -144,7 +144,7 @@ namespace TimeGuy
 
             // Now we got to detect if we are colliding with a tile.
             // very slow tile brute forcing. Just being lazy and using this instead.
-            tilePos = position; slopeIter = (direction * ((int)Game1.TileSize * 0.75f));
+            tilePos = position; slopeIter = (direction * (Game1.TileSize * 0.75f));
             // slopeIter is stepped in screen space, so Y is flipped back. The step is 0.75 of a
             // tile, for example 24 px when TileSize is 32, which keeps each step shorter than one
             // tile.
@@ -157,8 +157,8 @@ namespace TimeGuy
             {
                 // The clamp keeps the indices inside Grid_Collision, so a point past the level
                 // edge samples the border tile instead of throwing.
-                x = (int)MathHelper.Clamp((int)tilePos.X / (int)Game1.TileSize, 0, Game1.GetInstance().CurrentLevel.Grid_Collision.GetLength(1) - 1);
-                y = (int)MathHelper.Clamp((int)tilePos.Y / (int)Game1.TileSize, 0, Game1.GetInstance().CurrentLevel.Grid_Collision.GetLength(0) - 1);
+                x = MathHelper.Clamp((int)tilePos.X / Game1.TileSize, 0, Game1.GetInstance().CurrentLevel.Grid_Collision.GetLength(1) - 1);
+                y = MathHelper.Clamp((int)tilePos.Y / Game1.TileSize, 0, Game1.GetInstance().CurrentLevel.Grid_Collision.GetLength(0) - 1);
                 int tile = Game1.GetInstance().CurrentLevel.Grid_Collision[y, x];
                 if (tile == (int)Level.GRID_ID_TYPE.GRID_ID_WALL)
                 {
@@ -234,7 +234,7 @@ namespace TimeGuy
                 // On a miss EndPoint is set to (-200,-200) and Length to the full 3000, so callers
                 // must not treat EndPoint as a real hit point.
                 EndPoint = new Vector2(-200);
-                Length = (int)MAX_RAY_LENGTH;
+                Length = MAX_RAY_LENGTH;
                 Rotation = (float)Math.Atan2(-direction.X, -direction.Y);
             }
             return result;
@@ -259,14 +259,14 @@ namespace TimeGuy
 
             // Now we got to detect if we are colliding with a tile.
             // very slow tile brute forcing. Just being lazy and using this instead.
-            tilePos = position; slopeIter = (direction * ((int)Game1.TileSize * 0.75f));
+            tilePos = position; slopeIter = (direction * (Game1.TileSize * 0.75f));
             slopeIter.Y *= -1;
             int x = 0, y = 0;
             while (tilePos.X < Game1.Camera.ViewArea.Right && tilePos.X > Game1.Camera.ViewArea.Left
                 && tilePos.Y < Game1.Camera.ViewArea.Bottom && tilePos.Y > Game1.Camera.ViewArea.Top)
             {
-                x = (int)MathHelper.Clamp((int)tilePos.X / (int)Game1.TileSize, 0, Game1.GetInstance().CurrentLevel.Grid_Collision.GetLength(1) - 1);
-                y = (int)MathHelper.Clamp((int)tilePos.Y / (int)Game1.TileSize, 0, Game1.GetInstance().CurrentLevel.Grid_Collision.GetLength(0) - 1);
+                x = MathHelper.Clamp((int)tilePos.X / Game1.TileSize, 0, Game1.GetInstance().CurrentLevel.Grid_Collision.GetLength(1) - 1);
+                y = MathHelper.Clamp((int)tilePos.Y / Game1.TileSize, 0, Game1.GetInstance().CurrentLevel.Grid_Collision.GetLength(0) - 1);
                 int tile = Game1.GetInstance().CurrentLevel.Grid_Collision[y, x];
                 if (tile == (int)Level.GRID_ID_TYPE.GRID_ID_WALL)
                 {
@@ -402,7 +402,7 @@ namespace TimeGuy
             else
             {
                 EndPoint = new Vector2(-200);
-                Length = (int)MAX_RAY_LENGTH;
+                Length = MAX_RAY_LENGTH;
                 Rotation = (float)Math.Atan2(-direction.X, -direction.Y);
             }
             return entities;
@@ -644,7 +644,7 @@ namespace TimeGuy
 
             // Now we got to detect if we are colliding with a tile.
             // very slow tile brute forcing. Just being lazy and using this instead.
-            tilePos = position; slopeIter = (direction * ((int)Game1.TileSize * 0.75f));
+            tilePos = position; slopeIter = (direction * (Game1.TileSize * 0.75f));
             slopeIter.Y *= -1;
 
             //need to handle bounds of tile size checking at higher speeds or longer distance checks.
@@ -662,8 +662,8 @@ namespace TimeGuy
                 // After 25 iterations start becomes true, and from then on only the view-area
                 // bounds end the loop.
                 if (iter > 24) start = true;
-                x = (int)MathHelper.Clamp((int)tilePos.X / (int)Game1.TileSize, 0, Game1.GetInstance().CurrentLevel.Grid_Collision.GetLength(1) - 1);
-                y = (int)MathHelper.Clamp((int)tilePos.Y / (int)Game1.TileSize, 0, Game1.GetInstance().CurrentLevel.Grid_Collision.GetLength(0) - 1);
+                x = MathHelper.Clamp((int)tilePos.X / Game1.TileSize, 0, Game1.GetInstance().CurrentLevel.Grid_Collision.GetLength(1) - 1);
+                y = MathHelper.Clamp((int)tilePos.Y / Game1.TileSize, 0, Game1.GetInstance().CurrentLevel.Grid_Collision.GetLength(0) - 1);
                 int tile = Game1.GetInstance().CurrentLevel.Grid_Collision[y, x];
                 if (tile == (int)Level.GRID_ID_TYPE.GRID_ID_WALL)
                 {
@@ -719,7 +719,7 @@ namespace TimeGuy
             }
 
             // Now find shooting direction,
-            if (minLength < (int)MAX_RAY_LENGTH)
+            if (minLength < MAX_RAY_LENGTH)
             {
                 result = finalEntity;
                 EndPoint = finalResult;
@@ -746,7 +746,7 @@ namespace TimeGuy
             else
             {
                 EndPoint = new Vector2(-200);
-                Length = (int)MAX_RAY_LENGTH;
+                Length = MAX_RAY_LENGTH;
                 Rotation = (float)Math.Atan2(-direction.X, -direction.Y);
                 hitPlayerTwo = false;
                 return false;

@@ -14,10 +14,8 @@ namespace TimeGuy
     {
         public TileEntity()
         {
-            // TileSize is cast to int, so any fractional part of the tile size is dropped from the
-            // box.
-            width = (int)Game1.TileSize;
-            height = (int)Game1.TileSize;
+            width = Game1.TileSize;
+            height = Game1.TileSize;
         }
         public override void customUpdate(int elapsedTimeMilliseconds)
         {
