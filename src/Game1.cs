@@ -145,8 +145,7 @@ namespace TimeGuy
                 // Compensate for the rotation
                 Vector2 temp = cursorPosition - screenCenter;
                 temp = Vector2.Transform(temp, Matrix.CreateRotationZ(-Camera.Rotation));
-                Vector2 returned = Camera.FinalPosition + temp / Camera.FinalZoom;
-                return returned;
+                return Camera.FinalPosition + temp / Camera.FinalZoom;
             }
         }
         /// <summary>
@@ -158,8 +157,7 @@ namespace TimeGuy
             // Compensate for the rotation
             Vector2 temp = screenCoord - screenCenter;
             temp = Vector2.Transform(temp, Matrix.CreateRotationZ(-Camera.Rotation));
-            Vector2 returned = Camera.FinalPosition + temp / Camera.FinalZoom;
-            return returned;
+            return Camera.FinalPosition + temp / Camera.FinalZoom;
         }
 
         public static float TimeSpeed
@@ -188,8 +186,7 @@ namespace TimeGuy
 
         private void Window_ClientSizeChanged(object sender, EventArgs e)
         {
-            Rectangle clientBounds = this.Window.ClientBounds;
-            ResolutionHelper.SetResolution(clientBounds.Width, this.Window.ClientBounds.Height, false);
+            ResolutionHelper.SetResolution(this.Window.ClientBounds.Width, this.Window.ClientBounds.Height, false);
         }
 
         /// <summary>
@@ -460,7 +457,7 @@ namespace TimeGuy
 
             MouseState mouseState = Mouse.GetState();
 
-            cursorPosition = new Vector2(MathHelper.Clamp((mouseState.X - ResolutionHelper.Offset.X) * ratio, 0, 1280), MathHelper.Clamp((Mouse.GetState().Y - ResolutionHelper.Offset.Y) * ratio, 0, 720));
+            cursorPosition = new Vector2(MathHelper.Clamp((mouseState.X - ResolutionHelper.Offset.X) * ratio, 0, 1280), MathHelper.Clamp((mouseState.Y - ResolutionHelper.Offset.Y) * ratio, 0, 720));
         }
 
         public void DrawStringCentered(String text, Vector2 textPosition, Color color)

@@ -135,7 +135,7 @@ namespace TimeGuy
 
                     if (mouseState.X > 0)
                     {
-                        if (Mouse.GetState().Y > 0)
+                        if (mouseState.Y > 0)
                         {
                             // Moves the pointer to the bottom-right corner of the 1280x720 screen
                             // when a pad is found.
