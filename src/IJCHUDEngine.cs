@@ -494,22 +494,22 @@ namespace TimeGuy
             spriteBatch.Draw(texture, new Rectangle((int)HudLPosition.X + 72 + Game1.Player.HealthBars * 32, (int)HudLPosition.Y, 12, 32), new Rectangle(28, 0, 3, 8), Color.White);
 
             //Energy
-            Color KatanaClr = Color.Orange;
-            Color HbrClr = Color.White;
+            Color energyColour = Color.Orange;
+            Color energyBarColour = Color.White;
             if (Game1.Player.TimeRestricted)
             {
-                KatanaClr = new Color(160, 96, 0);
-                HbrClr = new Color(160, 160, 160);
+                energyColour = new Color(160, 96, 0);
+                energyBarColour = new Color(160, 160, 160);
             }
 
-            spriteBatch.Draw(texture, new Rectangle((int)HudLPosition.X + 0, (int)HudLPosition.Y + 32, 72, 32), new Rectangle(0, 8, 18, 8), HbrClr);
+            spriteBatch.Draw(texture, new Rectangle((int)HudLPosition.X + 0, (int)HudLPosition.Y + 32, 72, 32), new Rectangle(0, 8, 18, 8), energyBarColour);
             // Energy bar width is Energy * 6.4 px, so 10 energy fills one 64-px segment.
-            spriteBatch.Draw(Game1.GetInstance().Empty, new Rectangle((int)HudLPosition.X + 72, (int)HudLPosition.Y + 44, (int)(Game1.Player.Energy * 6.4f), 8), KatanaClr);
+            spriteBatch.Draw(Game1.GetInstance().Empty, new Rectangle((int)HudLPosition.X + 72, (int)HudLPosition.Y + 44, (int)(Game1.Player.Energy * 6.4f), 8), energyColour);
             for (int i = 0; i < Game1.Player.EnergyBars; i += 1)
             {
-                spriteBatch.Draw(texture, new Rectangle((int)HudLPosition.X + 72 + i * 64, (int)HudLPosition.Y + 32, 64, 32), new Rectangle(22, 8, 16, 8), HbrClr);
+                spriteBatch.Draw(texture, new Rectangle((int)HudLPosition.X + 72 + i * 64, (int)HudLPosition.Y + 32, 64, 32), new Rectangle(22, 8, 16, 8), energyBarColour);
             }
-            spriteBatch.Draw(texture, new Rectangle((int)HudLPosition.X + 72 + Game1.Player.EnergyBars * 64, (int)HudLPosition.Y + 32, 12, 32), new Rectangle(28, 0, 3, 8), HbrClr);
+            spriteBatch.Draw(texture, new Rectangle((int)HudLPosition.X + 72 + Game1.Player.EnergyBars * 64, (int)HudLPosition.Y + 32, 12, 32), new Rectangle(28, 0, 3, 8), energyBarColour);
 
             
 

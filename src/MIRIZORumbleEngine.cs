@@ -58,12 +58,12 @@ namespace TimeGuy
             }
 
             //Update, and kill off, any active rumble parameters
-            int truth = 0;
+            int activeRumbles = 0;
             for (int i = 0; i < 4; i++)
             {
                 if (controllerRumble[i].RumbleTimer > 0)
                 {
-                    truth += 1;
+                    activeRumbles += 1;
                     // When the timer ends, the pad is stopped and the slot is zeroed. Otherwise a
                     // degrade factor other than 1 scales the strength once per frame, for example
                     // 0.9 gives about 0.35 after 10 frames.
@@ -84,7 +84,7 @@ namespace TimeGuy
 
             // If no slot was active this frame, every pad is told to stop, which also clears any
             // vibration left running.
-            if (truth <= 0)
+            if (activeRumbles <= 0)
             {
                 //just in case some weird bug happens (no rumbling is happening but one flickered for some strange reason)
                 StopAllRumbles();

@@ -210,28 +210,28 @@ namespace TimeGuy
             // Assume finished, and let any card still waiting or still fading in clear the flag.
             introFinished = true;
 
-            foreach ( IntroLine tock in introLines )
+            foreach ( IntroLine line in introLines )
             {
-                if ( tock.AppearanceDelay > 0 )
+                if ( line.AppearanceDelay > 0 )
                 {
                     // ElapsedGameTime.Milliseconds is only the milliseconds part of the frame
                     // time, which is fine while frames take under a second.
-                    tock.AppearanceDelay -= gameTime.ElapsedGameTime.Milliseconds;
-                    if ( tock.AppearanceDelay <= 0 )
+                    line.AppearanceDelay -= gameTime.ElapsedGameTime.Milliseconds;
+                    if ( line.AppearanceDelay <= 0 )
                     {
-                        tock.AppearanceDelay = 0;
+                        line.AppearanceDelay = 0;
                     }
 
                     introFinished = false;
                 }
-                else if ( tock.Alpha < 255 )
+                else if ( line.Alpha < 255 )
                 {
                     // At +6 per update a card goes from 0 to 255 in 43 updates, about 0.7 s at 60
                     // updates per second.
-                    tock.Alpha += 6;
-                    if ( tock.Alpha >= 255 )
+                    line.Alpha += 6;
+                    if ( line.Alpha >= 255 )
                     {
-                        tock.Alpha = 255;
+                        line.Alpha = 255;
                     }
 
                     introFinished = false;
@@ -313,10 +313,10 @@ namespace TimeGuy
             }
             else
             {
-                foreach ( IntroLine tock in introLines )
+                foreach ( IntroLine line in introLines )
                 {
                     // Only the delays are cleared; cards still fade in at their normal rate.
-                    tock.AppearanceDelay = 0;
+                    line.AppearanceDelay = 0;
                 }
 
             }
@@ -327,11 +327,11 @@ namespace TimeGuy
             // Black backdrop over the full 1280x720 screen, faded by the master alpha.
             spriteBatch.Draw( game.Empty, new Rectangle( 0, 0, 1280, 720 ), new Color( Color.Black, ( byte )( 255 * introAlpha ) ) );
 
-            foreach ( IntroLine tock in introLines )
+            foreach ( IntroLine line in introLines )
             {
                 // Card alpha times master alpha, e.g. 255 * 0.5 gives 127, so the cards fade out
                 // together with the backdrop.
-                game.DrawStringCentered( tock.Font, tock.Text, new Vector2( 640, tock.YPos ), new Color( Color.White, ( byte )( tock.Alpha * introAlpha ) ) );
+                game.DrawStringCentered( line.Font, line.Text, new Vector2( 640, line.YPos ), new Color( Color.White, ( byte )( line.Alpha * introAlpha ) ) );
             }
 
             base.customDraw( spriteBatch );
