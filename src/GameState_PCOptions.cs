@@ -331,9 +331,9 @@ namespace TimeGuy
             spriteBatch.Draw(game.Empty, new Rectangle(0, 0, 1280, 720), Color.Black);
 
             // bg
-            for (int i = -1; i < 1 + 1; i++)
+            for (int i = -1; i <= 1; i++)
             {
-                for (int j = -1; j < 1 + 1; j++)
+                for (int j = -1; j <= 1; j++)
                 {
                     spriteBatch.Draw(backgroundTexture, new Rectangle((int)BGPosition.X + i * 253 * 4, (int)BGPosition.Y + j * 168 * 4, 253 * 4, 168 * 4), new Color(128, 128, 128));
                 }
@@ -378,7 +378,7 @@ namespace TimeGuy
             }
 
             // reticle color slider
-            for (int i = 1; i < 1 + 1; i++)
+            for (int i = 1; i <= 1; i++)
             {
                 spriteBatch.Draw(optionsMenuTexture, new Vector2(191, 62 + 16 * i) * 4, new Rectangle(400, 414, 86, 16), Color.White,
                     0f, Vector2.Zero, 4f, SpriteEffects.None, 0f);
